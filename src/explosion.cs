@@ -1,0 +1,263 @@
+using UnityEngine;
+
+
+/// <summary>
+/// Barrel with health; at zero it damages everything within farAreaEffect by distance band and
+/// destroys itself.
+/// </summary>
+public class explosion : MonoBehaviour {
+	
+	public GameObject explosionPrefab;
+	public float closeAreaEffect = 1.0f;	//size of explosion damage
+	public float mediumAreaEffect = 2.5f;	//size of explosion damage
+	public float farAreaEffect = 5.0f;	//size of explosion damage
+
+	public float closeDamage = 50.0f;
+	public float mediumDamage = 10.0f;
+	public float farDamage = 2.0f;
+	
+		
+	public float health = 100.0f;
+	
+	private Transform explosive;
+	
+	
+    public int DIRECTIONS_COUNT = 4;
+	
+    public float MAX_DISTANCE = 2.0f;
+	
+	
+	private GameObject gameController;
+	
+	GameObject gorePreFab;
+	GameObject ragDollPreFab;
+	GameObject bloodPreFab;
+	GameObject bloodPreFab2;
+	
+	bool alive=false;
+	
+	void Awake () {
+		explosive=transform;
+		
+		
+	
+	}
+	
+	// Use this for initialization
+	void Start () {
+		gameController = GameObject.Find("GameController");
+		
+		
+		gorePreFab = gameController.GetComponent<SmashTVGameController>().gorePreFab;
+		ragDollPreFab = gameController.GetComponent<SmashTVGameController>().ragDollPreFab;
+		
+		bloodPreFab = gameController.GetComponent<SmashTVGameController>().bloodPreFab;
+		bloodPreFab2 = gameController.GetComponent<SmashTVGameController>().bloodPreFab2;
+		
+		alive=true;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+		
+		
+		
+		if(alive && health<=0)
+		{	//boom
+			// Cleared before exploding so chained barrels damaging each other cannot trigger this
+			// one twice.
+			alive=false;
+			explode();
+			Destroy(gameObject);	//destroy self
+				
+		}
+		
+	
+	}
+	
+	
+	void explode(){
+
+			gameController.GetComponent<SmashTVGameController>().explodeSound.Play();
+		
+			//make explosion particle & add damage to stuff
+			GameObject explosion = Instantiate(explosionPrefab, explosive.position, explosive.rotation) as GameObject;
+			Destroy(explosion,.5f);
+			
+			
+			// One sphere at the far radius; distance bands then pick 50, 10 or 2 damage for 1, 2.5
+			// and 5 units by default.
+			Collider[] closeColliders = Physics.OverlapSphere(explosive.position, farAreaEffect);
+			
+				for(int i = 0; i < closeColliders.Length; i++)
+			{
+				
+				
+				
+				
+				// Distance uses each collider's transform origin, not its closest point, so large
+				// objects may fall into a farther band.
+				float distance = Vector3.Distance(closeColliders[i].transform.position,explosive.position);
+				
+				float damage = farDamage;
+				if(distance <= closeAreaEffect)
+				{
+					damage = closeDamage;
+				}
+				else if(distance <= mediumAreaEffect)
+				{
+					damage = mediumDamage;
+				}
+				
+				
+				
+				
+				if(closeColliders[i].gameObject.tag =="Player"){
+					
+					
+					gameController.GetComponent<SmashTVGameController>().playerHealth -= (int)damage;
+	
+        			if(gameController.GetComponent<SmashTVGameController>().playerHealth<=0 && (!gameController.GetComponent<SmashTVGameController>().GameOver))
+					{
+						if(SmashTVGameController.isVR){
+							Application.LoadLevel(gameController.GetComponent<SmashTVGameController>().level);
+						}
+						else
+						{
+							gameController.GetComponent<SmashTVGameController>().GameOver = true;
+						}
+					}
+				}
+				
+				
+				
+				
+				
+			
+				
+				
+			
+				
+				if(closeColliders[i].gameObject.tag ==  "Enemy")
+				{
+					
+					// Enemy-tagged colliders must carry autoWalk and a MainMesh/python/hips
+					// hierarchy.
+					closeColliders[i].gameObject.GetComponent<autoWalk>().health -= (int)damage;
+					
+					// Blood splats are thrown around the hips on every hit and again on the kill.
+					GetDistanceToGround(closeColliders[i].transform.Find("MainMesh").transform.Find("python").transform.Find("hips").transform.position);
+					
+					if(closeColliders[i].transform.gameObject.GetComponent<autoWalk>().health <=0 )
+					{
+							GetDistanceToGround(closeColliders[i].transform.Find("MainMesh").transform.Find("python").transform.Find("hips").transform.position);
+					
+		
+						GameObject goreMesh = Instantiate(gorePreFab, closeColliders[i].transform.position, transform.rotation) as GameObject;
+		
+						Destroy(goreMesh, 10);
+						
+						GameObject ragDollBase = Instantiate(ragDollPreFab, closeColliders[i].transform.gameObject.transform.position, closeColliders[i].transform.gameObject.transform.rotation) as GameObject;
+						
+						// The ragdoll is launched upward by the barrel's up vector from the enemy
+						// position.
+						ragDollBase.transform.Find("MainMesh").transform.Find("python").transform.Find("hips").rigidbody.AddForceAtPosition(transform.up*4600.0f,closeColliders[i].transform.gameObject.transform.position);
+						Destroy(ragDollBase,15);
+							
+						// The live enemy is replaced by gore and ragdoll, both destroyed after 10
+						// and 15 seconds.
+						Destroy(closeColliders[i].gameObject);
+
+					}
+					
+				}
+				
+				
+				
+				
+				
+				if(closeColliders[i].gameObject.tag ==  "Alien")
+				{
+					closeColliders[i].gameObject.GetComponent<autoAlienWalk>().health -= (int)damage;
+					
+				}
+				
+				
+				
+				
+				if(closeColliders[i].gameObject.tag ==  "Barrel")
+				{
+					
+					closeColliders[i].gameObject.GetComponent<explosion>().health -= (int)damage;
+					
+				}
+
+			}
+			
+			
+		
+	}
+
+public void GetDistanceToGround(Vector3 hitT)
+        {
+
+            GetSphereDirections(hitT, DIRECTIONS_COUNT);
+
+        }
+
+        private void GetSphereDirections(Vector3 hitT, int numDirections)
+        {
+					// The directions count passed in is overwritten with a random 5 to 29.
+					numDirections = Random.Range(5,30);
+                    // code for evenly distributing numDirections on a unit sphere
+
+                    Vector3[] directions = new Vector3[numDirections];
+
+                    // Golden-angle spiral: y spans -1 to 1 in equal steps while the azimuth
+                    // rotates, spreading rays evenly over the sphere.
+                    float goldenAngle = Mathf.PI * (3 - Mathf.Sqrt(5));
+                    float step = 2f / numDirections;
+
+                    for (int i = 0; i < numDirections; i++)
+                    {
+                        float y = i * step - 1 + step / 2;
+                        float radius = Mathf.Sqrt(1 - y * y);
+                        float azimuth = i * goldenAngle;
+
+                        float x = Mathf.Cos(azimuth) * radius;
+                        float z = Mathf.Sin(azimuth) * radius;
+
+                        directions[i] = new Vector3(x, y, z);
+
+                        RaycastHit hit;
+
+                        if (Physics.Raycast(hitT, directions[i], out hit,MAX_DISTANCE,256))
+                        {
+                            // Decals are nudged off the surface by 0.01 to avoid z-fighting.
+                            float offset = 0.01f;
+							GameObject scorchMesh;
+	
+							// Random.Range(0,3) yields 0 to 2, so bloodPreFab is used one time in
+							// three.
+							if(Random.Range(0,3)>=2)
+							{
+								scorchMesh = Instantiate(bloodPreFab,hit.point+(hit.normal*offset),Quaternion.LookRotation(-hit.normal)) as GameObject;
+							}
+							else
+							{
+								scorchMesh = Instantiate(bloodPreFab2,hit.point+(hit.normal*offset),Quaternion.LookRotation(-hit.normal)) as GameObject;
+							}
+							
+							// Parenting keeps the decal attached if the hit object moves; these
+							// decals are never destroyed.
+							scorchMesh.transform.parent = hit.transform;	
+				
+                        }
+
+                    }
+
+        }		//end sphereCast
+
+	
+}
