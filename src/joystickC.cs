@@ -15,7 +15,7 @@ public class Boundary
 	/// Touch joystick or touch pad whose output position runs from -1 to 1 on each axis, after
 	/// dead-zone handling.
 	/// </summary>
-	public class JoystickC : MonoBehaviour
+	public class Joystick : MonoBehaviour
 	{
 		private static Joystick[] joysticks;					// A static collection of all joysticks
 		private static bool enumeratedJoysticks = false;
