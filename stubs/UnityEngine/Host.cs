@@ -40,6 +40,7 @@ namespace UnityEngine
 			ClipsPlayed.Clear(); Ignored.Clear(); URLs.Clear(); PlayerPrefs.values.Clear();
 			QuitCalled = false; pendingLevel = -1; Time.time = 0f; Application.loadedLevel = 0;
 			Cardboard.SDK.CardboardTriggered = false;
+			RenderSettings.ambientLight = new Color(0f, 0f, 0f, 0f);
 			Random.rng = new System.Random(seed);
 		}
 
