@@ -76,7 +76,7 @@ public class ZombieDogScript : MonoBehaviour {
 		// set flag to true
 		chaser = false;
 		if (LineOfSight(Target.transform)) {
-			newMesh.SetActive(true);
+			newMesh.SetActive(Vector3.Distance(Target.transform.position, transform.position) <= 40);
 			Distance = Vector3.Distance(Target.transform.position,transform.position);
 			
 			// Within lookAtDistance the dog stops roaming. It turns to the player, barks, and
