@@ -64,7 +64,7 @@ namespace UnityEngine
 			foreach (MonoBehaviour b in Behaviours())
 				if (b.enabled && !b.started) { b.started = true; Call(b, "Start"); }
 			foreach (MonoBehaviour b in Behaviours()) if (b.enabled && b.started) Call(b, "Update");
-			foreach (MonoBehaviour b in Behaviours()) if (b.GetComponent<Animator>() != null) Call(b, "OnAnimatorMove");
+			foreach (MonoBehaviour b in Behaviours()) if (b.enabled && b.GetComponent<Animator>() != null) Call(b, "OnAnimatorMove");
 			foreach (MonoBehaviour b in Behaviours())
 				foreach (var c in b.coroutines.ToArray())
 					if (c.frame != frameCount && b.coroutines.Contains(c) && !c.routine.MoveNext()) b.coroutines.Remove(c);
@@ -75,7 +75,7 @@ namespace UnityEngine
 						b.invokes[i] = (b.invokes[i].name, b.invokes[i].next + b.invokes[i].rate, b.invokes[i].rate);
 						Call(b, b.invokes[i].name);
 					}
-			foreach (MonoBehaviour b in Behaviours()) Call(b, "OnGUI");
+			foreach (MonoBehaviour b in Behaviours()) if (b.enabled) Call(b, "OnGUI");
 			foreach (var d in destroys.ToArray())
 				if (d.time <= Time.time) { destroys.Remove(d); Kill(d.obj); }
 			KeysDown.Clear();
@@ -87,7 +87,7 @@ namespace UnityEngine
 			var list = new List<MonoBehaviour>();
 			foreach (GameObject go in scene.ToArray())
 				if (go.activeInHierarchy && !go.destroyed)
-					foreach (Component c in go.components) if (c is MonoBehaviour b && b.enabled) list.Add(b);
+					foreach (Component c in go.components) if (c is MonoBehaviour b) list.Add(b);
 			return list;
 		}
 
