@@ -12,7 +12,7 @@ public static class Program
 
 	static void Frames(float seconds)
 	{
-		int level = Application.loadedLevel, ufos = -1, aliens = -1, zombies = -1;
+		int level = Application.loadedLevel, ufos = -1, aliens = -1, zombies = 0;
 		for (int i = 1; i <= Math.Round(seconds / Step) && !Host.QuitCalled; i++)
 		{
 			Host.Frame(Step);
