@@ -24,7 +24,7 @@ public static class Scenes
 
 	public static void Sounds(GameObject go, int count)
 	{
-		for (int i = 0; i < count; i++) go.AddComponent<AudioSource>().clip = new AudioClip();
+		for (int i = 0; i < count; i++) go.AddComponent<AudioSource>();
 	}
 
 	// Scene 0: the menu, free edition.
