@@ -35,8 +35,8 @@ namespace UnityEngine
 		// Empties the scene and everything kept, and seeds Random.
 		public static void Reset(int seed = 0)
 		{
-			foreach (GameObject go in scene) go.destroyed = true;
-			scene.Clear(); destroys.Clear(); Buttons.Clear(); KeysDown.Clear(); Touches.Clear(); Drawn.Clear(); Lines.Clear();
+			foreach (GameObject go in scene.ToArray()) Kill(go);
+			destroys.Clear(); Buttons.Clear(); KeysDown.Clear(); Touches.Clear(); Drawn.Clear(); Lines.Clear();
 			ClipsPlayed.Clear(); Ignored.Clear(); URLs.Clear(); PlayerPrefs.values.Clear();
 			QuitCalled = false; pendingLevel = -1; Time.time = 0f; Application.loadedLevel = 0;
 			Cardboard.SDK.CardboardTriggered = false;
