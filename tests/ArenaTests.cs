@@ -19,11 +19,6 @@ public class ArenaTests
 		return c;
 	}
 
-	static GameObject Spawn(GameObject prefab, float x, float y, float z)
-	{
-		return (GameObject)Object.Instantiate(prefab, G.V(x, y, z), Quaternion.identity);
-	}
-
 	static GameObject Player { get { return GameObject.Find("Player"); } }
 
 	static void Touch(GameObject go, GameObject other, string message = "OnTriggerEnter") { go.SendMessage(message, other.GetComponent<Collider>()); }
@@ -255,8 +250,8 @@ public class ArenaTests
 		SmashTVGameController c = Arena();
 		GameObject barrel = G.Obj("Barrel", 0f, 1f, 0.5f, "Barrel"), other = G.Obj("Barrel2", 0f, 1f, 4.5f, "Barrel");
 		foreach (GameObject b in new[] { barrel, other }) { b.AddComponent<Collider>(); b.AddComponent<explosion>().explosionPrefab = Host.Prefab("Blast"); }
-		autoWalk zombie = Spawn(c.femaleAlienPreFab, 0f, 1f, 2.5f).GetComponent<autoWalk>();
-		autoAlienWalk alien = Spawn(c.UFOPreFab.GetComponent<UFOMove>().alienPreFab, 0f, 1f, -3.5f).GetComponent<autoAlienWalk>();
+		autoWalk zombie = G.Spawn(c.femaleAlienPreFab, 0f, 1f, 2.5f).GetComponent<autoWalk>();
+		autoAlienWalk alien = G.Spawn(c.UFOPreFab.GetComponent<UFOMove>().alienPreFab, 0f, 1f, -3.5f).GetComponent<autoAlienWalk>();
 		G.Run(1);
 		zombie.health = 9;
 		barrel.GetComponent<explosion>().health = 0f;
@@ -277,10 +272,10 @@ public class ArenaTests
 	public void A10_ZombieHidesWakesChasesAndBites()
 	{
 		SmashTVGameController c = Arena();
-		autoWalk far = Spawn(c.femaleAlienPreFab, 0f, 0f, -45f).GetComponent<autoWalk>();
-		autoWalk walled = Spawn(c.femaleAlienPreFab, 10f, 0f, -10f).GetComponent<autoWalk>();
+		autoWalk far = G.Spawn(c.femaleAlienPreFab, 0f, 0f, -45f).GetComponent<autoWalk>();
+		autoWalk walled = G.Spawn(c.femaleAlienPreFab, 10f, 0f, -10f).GetComponent<autoWalk>();
 		G.Obj("Wall", 5f, 1.5f, -5f, "Level").AddComponent<Collider>().size = G.V(1f, 3f, 1f);
-		autoWalk near = Spawn(c.femaleAlienPreFab, 0f, 0f, -10f).GetComponent<autoWalk>();
+		autoWalk near = G.Spawn(c.femaleAlienPreFab, 0f, 0f, -10f).GetComponent<autoWalk>();
 		G.Run(1);
 		Assert.False(far.transform.Find("MainMesh").gameObject.activeSelf || walled.transform.Find("MainMesh").gameObject.activeSelf);
 		Assert.True(near.transform.Find("MainMesh").gameObject.activeSelf && near.GetComponent<Animator>().GetBool("Rage") && near.chaser);
@@ -296,7 +291,7 @@ public class ArenaTests
 		foreach (bool vr in new[] { false, true })
 		{
 			c = Arena(vr);
-			autoWalk biter = Spawn(c.femaleAlienPreFab, 0f, 1f, -0.8f).GetComponent<autoWalk>();
+			autoWalk biter = G.Spawn(c.femaleAlienPreFab, 0f, 1f, -0.8f).GetComponent<autoWalk>();
 			c.playerHealth = 2;
 			G.Run(1);
 			Assert.True(c.playerHealth == 1 && c.blood.activeSelf && biter.noiseBite.plays == 1 && c.hurtSound.plays == 1 && !c.GameOver);
@@ -311,13 +306,13 @@ public class ArenaTests
 	{
 		SmashTVGameController c = Arena();
 		GameObject prefab = c.UFOPreFab.GetComponent<UFOMove>().alienPreFab;
-		autoAlienWalk alien = Spawn(prefab, 0f, 0f, -5f).GetComponent<autoAlienWalk>();
+		autoAlienWalk alien = G.Spawn(prefab, 0f, 0f, -5f).GetComponent<autoAlienWalk>();
 		G.Run(1);
 		Assert.True(alien.GetComponent<Animator>().GetBool("Rage"));
 		G.Run(1);
 		Assert.Equal(2f, alien.GetComponent<Rigidbody>().velocity.magnitude, 3);
 		Assert.Equal(10, c.playerHealth);
-		autoAlienWalk biter = Spawn(prefab, 0f, 1f, -1f).GetComponent<autoAlienWalk>();
+		autoAlienWalk biter = G.Spawn(prefab, 0f, 1f, -1f).GetComponent<autoAlienWalk>();
 		c.playerHealth = 2;
 		G.Run(1);
 		Assert.True(c.playerHealth == 1 && c.hurtSound.plays == 1 && biter.noiseBite.plays == 1);
@@ -395,7 +390,7 @@ public class ArenaTests
 		GameObject gib = Host.Prefab("Gib");
 		gib.AddComponent<Rigidbody>();
 		gib.AddComponent<gibScript>().woundPreFab = Host.Prefab("Wound");
-		GameObject gore = Spawn(gib, 0f, 2f, 0f), plain = Spawn(gib, 1f, 2f, 0f);
+		GameObject gore = G.Spawn(gib, 0f, 2f, 0f), plain = G.Spawn(gib, 1f, 2f, 0f);
 		gore.tag = "gore";
 		G.Run(1);
 		Assert.Equal(10f, gore.GetComponent<Rigidbody>().velocity.y);

@@ -28,6 +28,11 @@ static class G
 		return Scenes.Obj(name, null, tag, x, y, z);
 	}
 
+	public static GameObject Spawn(GameObject prefab, float x, float y, float z)
+	{
+		return (GameObject)Object.Instantiate(prefab, V(x, y, z), Quaternion.identity);
+	}
+
 	public static T Find<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
 
 	public static Vector3 V(float x, float y, float z) { return new Vector3(x, y, z); }

@@ -141,8 +141,8 @@ public class SneakTests
 		Remove(button);
 
 		SmashTVGameController c = G.Find<SmashTVGameController>("GameController");
-		autoWalk hidden = ((GameObject)Object.Instantiate(c.femaleAlienPreFab, G.V(100f, 1f, 5f), Quaternion.identity)).GetComponent<autoWalk>();
-		autoWalk seen = ((GameObject)Object.Instantiate(c.femaleAlienPreFab, G.V(0f, 1f, 5f), Quaternion.identity)).GetComponent<autoWalk>();
+		autoWalk hidden = G.Spawn(c.femaleAlienPreFab, 100f, 1f, 5f).GetComponent<autoWalk>();
+		autoWalk seen = G.Spawn(c.femaleAlienPreFab, 0f, 1f, 5f).GetComponent<autoWalk>();
 		Laser(100f);
 		G.Run(1);
 		hidden.health = seen.health = 15;
