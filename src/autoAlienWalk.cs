@@ -30,6 +30,8 @@ using UnityEngine;
 	private bool chaser=false;
 	
 	public int health = 5;
+	public float biteTime = 1.0f;
+	float biteTimer;
 
 
 	
@@ -88,11 +90,11 @@ using UnityEngine;
 				}
 			
 						
-				if(Distance<=attackDistance)
+				// Bites at most once every biteTime seconds.
+				biteTimer -= Time.deltaTime;
+				if(Distance<=attackDistance && biteTimer<=0f)
 				{
-				
-					// Damage is applied once per frame, not per bite animation, so health drains
-					// at the frame rate while in range.
+					biteTimer = biteTime;
 					gameController.GetComponent<SmashTVGameController>().playerHealth--;
 					
 					gameController.GetComponent<SmashTVGameController>().hurtSound.Play();

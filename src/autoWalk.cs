@@ -40,6 +40,8 @@ using System;
 	
 	public float normSpeed = 1.0f;
 	public float chaseSpeed = 1.4f;
+	public float biteTime = 1.0f;
+	float biteTimer;
 	
 	public AudioSource[] sounds;
 	public AudioSource noise1;
@@ -142,11 +144,14 @@ using System;
 				}
 			
 						
-				if(Distance<=attackDistance)
+				// Bites at most once every biteTime seconds.
+				biteTimer -= Time.deltaTime;
+				if(Distance<=attackDistance && biteTimer<=0f)
 				{
+					biteTimer = biteTime;
 					gameController.GetComponent<SmashTVGameController>().blood.SetActive(true);
 		
-					// Keeps the blood overlay up briefly after each bite frame.
+					// Keeps the blood overlay up briefly after each bite.
 					gameController.GetComponent<SmashTVGameController>().bloodTimer = .5f;
 		
 					gameController.GetComponent<SmashTVGameController>().playerHealth--;
@@ -158,8 +163,7 @@ using System;
 					noiseBite.Play();
 					gameController.GetComponent<SmashTVGameController>().hurtSound.Play();
 					
-					// The GameOver check stops repeated death handling while bites continue on
-					// later frames.
+					// The GameOver check stops repeated death handling while bites continue.
 					if(gameController.GetComponent<SmashTVGameController>().playerHealth<=0 && (!gameController.GetComponent<SmashTVGameController>().GameOver)){
 						if(SmashTVGameController.isVR){
 							Application.LoadLevel(gameController.GetComponent<SmashTVGameController>().level);
@@ -173,8 +177,8 @@ using System;
 				}
 				else
 				{
-					// Any monster outside attack range clears the overlay, even if another is
-					// still biting.
+					// A monster that is not biting clears the overlay once bloodTimer has run out.
+					if(gameController.GetComponent<SmashTVGameController>().bloodTimer<=0f)
 					gameController.GetComponent<SmashTVGameController>().blood.SetActive(false);
 				}
 				
@@ -283,8 +287,8 @@ using System;
 		Vector3 dartMonkeyHeight = new Vector3(transform.position.x, transform.position.y+1.0f, transform.position.z);
 		if(Physics.Linecast (dartMonkeyHeight, target.position, out hit))
 		{
-			// Sight fails only when the first hit is tagged Level; any other collider, or no hit,
-			// counts as blocked.
+			// Sight holds when the first hit is not tagged Level; a Level hit, or no hit, counts
+			// as blocked.
 			if(hit.collider.gameObject.tag != "Level")
 			{
 			return true;

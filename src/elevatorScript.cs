@@ -52,11 +52,11 @@ public class elevatorScript : MonoBehaviour {
 		if(!stop){
 			if(direction)
 			{
-				// Moves speed units per frame, so travel rate depends on frame rate.
-				transform.Translate(0.0f,speed,0.0f);
+				// Moves speed units per second.
+				transform.Translate(0.0f,speed*Time.deltaTime,0.0f);
 			}
 			else{
-				transform.Translate(0.0f,-1.0f*speed,0.0f);
+				transform.Translate(0.0f,-1.0f*speed*Time.deltaTime,0.0f);
 			}
 		}
 		

@@ -33,6 +33,8 @@ public class noise : MonoBehaviour {
 
         if(timer < 0)
         {
+            Destroy(texture);
+            Destroy(GetComponent<MeshRenderer>().material);
             Destroy(this.gameObject);
         }
 

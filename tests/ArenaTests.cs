@@ -295,7 +295,9 @@ public class ArenaTests
 			c.playerHealth = 2;
 			G.Run(1);
 			Assert.True(c.playerHealth == 1 && c.blood.activeSelf && biter.noiseBite.plays == 1 && c.hurtSound.plays == 1 && !c.GameOver);
-			G.Run(1);
+			G.Run(10);
+			Assert.True(c.playerHealth == 1 && biter.noiseBite.plays == 1);
+			G.Run(1, 1f);
 			Assert.Equal(!vr, c.GameOver);
 			Assert.Equal(vr, c != G.Find<SmashTVGameController>("GameController"));
 		}
@@ -316,7 +318,9 @@ public class ArenaTests
 		c.playerHealth = 2;
 		G.Run(1);
 		Assert.True(c.playerHealth == 1 && c.hurtSound.plays == 1 && biter.noiseBite.plays == 1);
-		G.Run(1);
+		G.Run(10);
+		Assert.True(c.playerHealth == 1 && biter.noiseBite.plays == 1);
+		G.Run(1, 1f);
 		Assert.NotSame(c, G.Find<SmashTVGameController>("GameController"));
 	}
 

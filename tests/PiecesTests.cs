@@ -93,6 +93,7 @@ public class PiecesTests
 		lift.minHeight = -2f;
 		lift.maxHeight = 2f;
 		lift.stopTime = 1f;
+		lift.speed = 2f;
 		float[] ys = Enumerable.Range(0, 16).Select(i => { G.Run(1, 0.5f); return Y(lift.gameObject); }).ToArray();
 		Assert.Equal(new float[] { -1, -2, -3, -3, -2, -1, 0, 1, 2, 3, 3, 2, 1, 0, -1, -2 }, ys);
 	}

@@ -122,7 +122,7 @@ namespace UnityEngine
 		{
 			obj.destroyed = true;
 			if (obj is Component c) { c.gameObject.components.Remove(c); return; }
-			GameObject go = (GameObject)obj;
+			if (!(obj is GameObject go)) return;
 			scene.Remove(go);
 			foreach (Component k in go.components) k.destroyed = true;
 			foreach (Transform t in go.transform.children.ToArray()) Kill(t.gameObject);
