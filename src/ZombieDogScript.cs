@@ -145,10 +145,9 @@ public class ZombieDogScript : MonoBehaviour {
 	// A linecast will allow the zombie to see through walls - checks for collision with level
 	bool LineOfSight(Transform target)
 	{
-		Vector3 start = new Vector3(transform.position.x, transform.position.y, transform.position.z);
 		// Any first hit not tagged Level counts as seen, not only the target. If the line hits
 		// nothing, the result is false.
-		if(Physics.Linecast(start, target.position, out hit) && hit.collider.gameObject.tag != "Level")
+		if(Physics.Linecast(transform.position, target.position, out hit) && hit.collider.gameObject.tag != "Level")
 		{
 			return (true);
 		}

@@ -284,8 +284,8 @@ using System;
 	bool LineOfSightDrawer (Transform target)
 	{
 		// Cast from 1 unit above the feet so low floor geometry does not block sight.
-		Vector3 dartMonkeyHeight = new Vector3(transform.position.x, transform.position.y+1.0f, transform.position.z);
-		if(Physics.Linecast (dartMonkeyHeight, target.position, out hit))
+		Vector3 eyePosition = new Vector3(transform.position.x, transform.position.y+1.0f, transform.position.z);
+		if(Physics.Linecast (eyePosition, target.position, out hit))
 		{
 			// Sight holds when the first hit is not tagged Level; a Level hit, or no hit, counts
 			// as blocked.

@@ -27,8 +27,7 @@ public class cullingScript : MonoBehaviour {
 	
 		bool LineOfSightDrawer (Transform target)
 	{
-		Vector3 dartMonkeyHeight = new Vector3(transform.position.x, transform.position.y, transform.position.z);
-		if(Physics.Linecast (dartMonkeyHeight, target.position, out hit, 768))
+		if(Physics.Linecast (transform.position, target.position, out hit, 768))
 		{
 			if(hit.collider.gameObject.tag == "Player")
 			{

@@ -90,9 +90,9 @@ public class enemyShooter : MonoBehaviour {
 	bool LineOfSight (Transform target)
 	{
 		
-		Vector3 dartMonkeyHeight = new Vector3(transform.position.x, transform.position.y+1.0f, transform.position.z);
+		Vector3 eyePosition = new Vector3(transform.position.x, transform.position.y+1.0f, transform.position.z);
 		
-		if(Physics.Linecast (dartMonkeyHeight, target.position, out hit))
+		if(Physics.Linecast (eyePosition, target.position, out hit))
 		{
 			if(hit.collider.gameObject.tag != "Level")
 			{

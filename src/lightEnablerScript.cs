@@ -31,10 +31,9 @@ public class lightEnablerScript : MonoBehaviour {
 		
 	bool LineOfSightDrawer (Transform target)
 	{
-		Vector3 dartMonkeyHeight = new Vector3(transform.position.x, transform.position.y, transform.position.z);
-		Debug.DrawRay(dartMonkeyHeight, target.position);
+		Debug.DrawRay(transform.position, target.position);
 		// Mask 768 limits what can block; the mesh shows only when the Player is the first hit.
-		if(Physics.Linecast (dartMonkeyHeight, target.position, out hit, 768))
+		if(Physics.Linecast (transform.position, target.position, out hit, 768))
 		{
 			if(hit.collider.gameObject.tag == "Player")
 			{
