@@ -319,10 +319,9 @@ using System;
 		Vector3 heading = Target.transform.position - transform.position;
 
 		  
- 		  // Despite the name, this holds an angle in degrees, not a dot product.
- 		  float dotProduct = Vector3.Angle(heading,transform.forward);
+ 		  float angle = Vector3.Angle(heading,transform.forward);
 		  
-     	if(dotProduct < 100){
+     	if(angle < 100){
         	return true;}
 		
      	return false;

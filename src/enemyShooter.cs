@@ -198,9 +198,9 @@ Vector3 calculateBestThrowSpeed(Vector3 origin, Vector3 target, float timeToTarg
 			Vector3 heading = player.transform.position - transform.position;
 
 		  
- 		  float dotProduct = Vector3.Angle(heading,transform.forward);
+ 		  float angle = Vector3.Angle(heading,transform.forward);
 		  
-     	if(dotProduct < 100){
+     	if(angle < 100){
         	return true;}
 		
      	return false;
