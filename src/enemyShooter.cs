@@ -80,7 +80,7 @@ public class enemyShooter : MonoBehaviour {
 				}
 				else
 				{
-					firstProjectileLob();
+					fireProjectileLob();
 				}
 			}
 		}		
@@ -136,7 +136,7 @@ public class enemyShooter : MonoBehaviour {
 
 }
 
-	void firstProjectileLob (){
+	void fireProjectileLob (){
 
 
 		Vector3 bulletSpawn = new Vector3(transform.position.x,transform.position.y+1.0f,transform.position.z);
