@@ -150,12 +150,12 @@ public class SneakPlayerScript : MonoBehaviour {
 			GameObject exploMob = Instantiate(explosionPreFab, hit.point, spawnPoint.transform.rotation) as GameObject;
 			Destroy(exploMob,0.5f);
 			var hitvec = new Vector3(hit.point.x,hit.point.y + 0.5f,hit.point.z);
-				GetDistanceToGround(hit.transform.Find("MainMesh").Find("python").Find("hips").position);
+				SplatterBlood(hit.transform.Find("MainMesh").Find("python").Find("hips").position);
 				if(hit.transform.gameObject.GetComponent<autoWalk>().health <= 0){
 					hit.rigidbody.AddForceAtPosition(spawnPoint.transform.forward * size,hit.point );
 				// Killing blow splatters blood again, spawns gore and a ragdoll, and updates the
 				// kill and zombie counts.
-				GetDistanceToGround(hit.transform.Find("MainMesh").Find("python").Find("hips").position);
+				SplatterBlood(hit.transform.Find("MainMesh").Find("python").Find("hips").position);
 				GameObject bexplo = Instantiate(gorePreFab, hit.point, spawnPoint.transform.rotation) as GameObject;;
 				Destroy(bexplo,10f);
 				TheSneakGameController gc = gameController.GetComponent<TheSneakGameController>();
@@ -193,7 +193,7 @@ public class SneakPlayerScript : MonoBehaviour {
 	/// <summary>
 	/// Casts rays from the given point to put one blood decal on nearby surfaces.
 	/// </summary>
-	public void  GetDistanceToGround(Vector3 hitT){
+	public void  SplatterBlood(Vector3 hitT){
 		GetSphereDirections(hitT, DIRECTIONS_COUNT);
 	}
 		private void GetSphereDirections(Vector3 hitT, int numDirections) 

@@ -147,11 +147,11 @@ public class explosion : MonoBehaviour {
 					closeColliders[i].gameObject.GetComponent<autoWalk>().health -= (int)damage;
 					
 					// Blood splats are thrown around the hips on every hit and again on the kill.
-					GetDistanceToGround(closeColliders[i].transform.Find("MainMesh").transform.Find("python").transform.Find("hips").transform.position);
+					SplatterBlood(closeColliders[i].transform.Find("MainMesh").transform.Find("python").transform.Find("hips").transform.position);
 					
 					if(closeColliders[i].transform.gameObject.GetComponent<autoWalk>().health <=0 )
 					{
-							GetDistanceToGround(closeColliders[i].transform.Find("MainMesh").transform.Find("python").transform.Find("hips").transform.position);
+							SplatterBlood(closeColliders[i].transform.Find("MainMesh").transform.Find("python").transform.Find("hips").transform.position);
 					
 		
 						GameObject goreMesh = Instantiate(gorePreFab, closeColliders[i].transform.position, transform.rotation) as GameObject;
@@ -199,7 +199,7 @@ public class explosion : MonoBehaviour {
 		
 	}
 
-public void GetDistanceToGround(Vector3 hitT)
+public void SplatterBlood(Vector3 hitT)
         {
 
             GetSphereDirections(hitT, DIRECTIONS_COUNT);
