@@ -236,22 +236,22 @@ public void SplatterBlood(Vector3 hitT)
                         {
                             // Decals are nudged off the surface by 0.01 to avoid z-fighting.
                             float offset = 0.01f;
-							GameObject scorchMesh;
+							GameObject bloodDecal;
 	
 							// Random.Range(0,3) yields 0 to 2, so bloodPreFab is used one time in
 							// three.
 							if(Random.Range(0,3)>=2)
 							{
-								scorchMesh = Instantiate(bloodPreFab,hit.point+(hit.normal*offset),Quaternion.LookRotation(-hit.normal)) as GameObject;
+								bloodDecal = Instantiate(bloodPreFab,hit.point+(hit.normal*offset),Quaternion.LookRotation(-hit.normal)) as GameObject;
 							}
 							else
 							{
-								scorchMesh = Instantiate(bloodPreFab2,hit.point+(hit.normal*offset),Quaternion.LookRotation(-hit.normal)) as GameObject;
+								bloodDecal = Instantiate(bloodPreFab2,hit.point+(hit.normal*offset),Quaternion.LookRotation(-hit.normal)) as GameObject;
 							}
 							
 							// Parenting keeps the decal attached if the hit object moves; these
 							// decals are never destroyed.
-							scorchMesh.transform.parent = hit.transform;	
+							bloodDecal.transform.parent = hit.transform;	
 				
                         }
 

@@ -22,14 +22,14 @@ public class gibScript : MonoBehaviour {
 		
 			if(contact.otherCollider.transform.gameObject.tag ==   "Level")
 			{
-			GameObject scorchMesh;
-			scorchMesh = Instantiate(woundPreFab,contact.point+(contact.normal*offset),Quaternion.LookRotation(-contact.normal)) as GameObject;
+			GameObject wound;
+			wound = Instantiate(woundPreFab,contact.point+(contact.normal*offset),Quaternion.LookRotation(-contact.normal)) as GameObject;
 			
 			// Parented to the hit object so the wound follows it, and removed after 12 seconds.
-			scorchMesh.transform.parent = collision.transform;
+			wound.transform.parent = collision.transform;
 		
 			
-			Destroy(scorchMesh,12);
+			Destroy(wound,12);
 			
 			// Gore pieces vanish on their first level contact; other gibs keep bouncing and
 			// leaving wounds.
