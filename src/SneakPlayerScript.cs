@@ -101,7 +101,7 @@ public class SneakPlayerScript : MonoBehaviour {
 			line.SetPosition(1,hit.point);
 
 			var hitT = hit.point;
-			hitT.y = hit.transform.gameObject.transform.position.y - 1.0f;
+			hitT.y = hit.transform.position.y - 1.0f;
 
 			if( hit.rigidbody && hit.rigidbody.tag == "Valuable"){
 				TheSneakGameController sneakGC = gameController.GetComponent<TheSneakGameController>();
@@ -143,7 +143,7 @@ public class SneakPlayerScript : MonoBehaviour {
 			}
 			// Enemies whose MainMesh child is inactive are ignored; the enemy needs
 			// MainMesh/python/hips children or Find fails.
-			if( hit.rigidbody && hit.rigidbody.tag == "Enemy" && hit.transform.gameObject.transform.Find("MainMesh").gameObject.activeSelf){
+			if( hit.rigidbody && hit.rigidbody.tag == "Enemy" && hit.transform.Find("MainMesh").gameObject.activeSelf){
 				autoWalk mob = hit.transform.gameObject.GetComponent<autoWalk>();
 				
 				mob.health = mob.health - gameController.GetComponent<TheSneakGameController>().bulletStrength;	
@@ -162,11 +162,11 @@ public class SneakPlayerScript : MonoBehaviour {
 				gc.kills = gc.kills + 1;
 				TheSneakGameController gc2 = gameController.GetComponent<TheSneakGameController>();
 				gc2.zombieCount -= 1;
-				GameObject mob1 = Instantiate(ragDollPreFab, hit.transform.gameObject.transform.position , hit.transform.gameObject.transform.rotation) as GameObject;
+				GameObject mob1 = Instantiate(ragDollPreFab, hit.transform.position , hit.transform.rotation) as GameObject;
 				
 				// Kicks the ragdoll's hips along this object's forward direction so the body falls
 				// away from the player.
-				mob1.transform.Find("MainMesh").Find("python").Find("hips").rigidbody.AddForceAtPosition(transform.forward * 2500,hit.transform.gameObject.transform.position);	
+				mob1.transform.Find("MainMesh").Find("python").Find("hips").rigidbody.AddForceAtPosition(transform.forward * 2500,hit.transform.position);	
 				Destroy(mob1, 15.0f);
 				
 				Destroy (hit.transform.gameObject);

@@ -147,22 +147,22 @@ public class explosion : MonoBehaviour {
 					closeColliders[i].gameObject.GetComponent<autoWalk>().health -= (int)damage;
 					
 					// Blood splats are thrown around the hips on every hit and again on the kill.
-					SplatterBlood(closeColliders[i].transform.Find("MainMesh").transform.Find("python").transform.Find("hips").transform.position);
+					SplatterBlood(closeColliders[i].transform.Find("MainMesh").Find("python").Find("hips").position);
 					
-					if(closeColliders[i].transform.gameObject.GetComponent<autoWalk>().health <=0 )
+					if(closeColliders[i].gameObject.GetComponent<autoWalk>().health <=0 )
 					{
-							SplatterBlood(closeColliders[i].transform.Find("MainMesh").transform.Find("python").transform.Find("hips").transform.position);
+							SplatterBlood(closeColliders[i].transform.Find("MainMesh").Find("python").Find("hips").position);
 					
 		
 						GameObject goreMesh = Instantiate(gorePreFab, closeColliders[i].transform.position, transform.rotation) as GameObject;
 		
 						Destroy(goreMesh, 10);
 						
-						GameObject ragDollBase = Instantiate(ragDollPreFab, closeColliders[i].transform.gameObject.transform.position, closeColliders[i].transform.gameObject.transform.rotation) as GameObject;
+						GameObject ragDollBase = Instantiate(ragDollPreFab, closeColliders[i].transform.position, closeColliders[i].transform.rotation) as GameObject;
 						
 						// The ragdoll is launched upward by the barrel's up vector from the enemy
 						// position.
-						ragDollBase.transform.Find("MainMesh").transform.Find("python").transform.Find("hips").rigidbody.AddForceAtPosition(transform.up*4600.0f,closeColliders[i].transform.gameObject.transform.position);
+						ragDollBase.transform.Find("MainMesh").Find("python").Find("hips").rigidbody.AddForceAtPosition(transform.up*4600.0f,closeColliders[i].transform.position);
 						Destroy(ragDollBase,15);
 							
 						// The live enemy is replaced by gore and ragdoll, both destroyed after 10

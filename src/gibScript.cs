@@ -20,7 +20,7 @@ public class gibScript : MonoBehaviour {
 	    foreach (ContactPoint contact in collision.contacts) {//at the contact point
 			float offset = 0.03f;
 		
-			if(contact.otherCollider.transform.gameObject.tag ==   "Level")
+			if(contact.otherCollider.gameObject.tag ==   "Level")
 			{
 			GameObject wound;
 			wound = Instantiate(woundPreFab,contact.point+(contact.normal*offset),Quaternion.LookRotation(-contact.normal)) as GameObject;
