@@ -88,9 +88,9 @@ public class explosion : MonoBehaviour {
 			
 			// One sphere at the far radius; distance bands then pick 50, 10 or 2 damage for 1, 2.5
 			// and 5 units by default.
-			Collider[] closeColliders = Physics.OverlapSphere(explosive.position, farAreaEffect);
+			Collider[] colliders = Physics.OverlapSphere(explosive.position, farAreaEffect);
 			
-				for(int i = 0; i < closeColliders.Length; i++)
+				for(int i = 0; i < colliders.Length; i++)
 			{
 				
 				
@@ -98,7 +98,7 @@ public class explosion : MonoBehaviour {
 				
 				// Distance uses each collider's transform origin, not its closest point, so large
 				// objects may fall into a farther band.
-				float distance = Vector3.Distance(closeColliders[i].transform.position,explosive.position);
+				float distance = Vector3.Distance(colliders[i].transform.position,explosive.position);
 				
 				float damage = farDamage;
 				if(distance <= closeAreaEffect)
@@ -113,7 +113,7 @@ public class explosion : MonoBehaviour {
 				
 				
 				
-				if(closeColliders[i].gameObject.tag =="Player"){
+				if(colliders[i].gameObject.tag =="Player"){
 					
 					
 					gameController.GetComponent<SmashTVGameController>().playerHealth -= (int)damage;
@@ -139,35 +139,35 @@ public class explosion : MonoBehaviour {
 				
 			
 				
-				if(closeColliders[i].gameObject.tag ==  "Enemy")
+				if(colliders[i].gameObject.tag ==  "Enemy")
 				{
 					
 					// Enemy-tagged colliders must carry autoWalk and a MainMesh/python/hips
 					// hierarchy.
-					closeColliders[i].gameObject.GetComponent<autoWalk>().health -= (int)damage;
+					colliders[i].gameObject.GetComponent<autoWalk>().health -= (int)damage;
 					
 					// Blood splats are thrown around the hips on every hit and again on the kill.
-					SplatterBlood(closeColliders[i].transform.Find("MainMesh").Find("python").Find("hips").position);
+					SplatterBlood(colliders[i].transform.Find("MainMesh").Find("python").Find("hips").position);
 					
-					if(closeColliders[i].gameObject.GetComponent<autoWalk>().health <=0 )
+					if(colliders[i].gameObject.GetComponent<autoWalk>().health <=0 )
 					{
-							SplatterBlood(closeColliders[i].transform.Find("MainMesh").Find("python").Find("hips").position);
+							SplatterBlood(colliders[i].transform.Find("MainMesh").Find("python").Find("hips").position);
 					
 		
-						GameObject goreMesh = Instantiate(gorePreFab, closeColliders[i].transform.position, transform.rotation) as GameObject;
+						GameObject goreMesh = Instantiate(gorePreFab, colliders[i].transform.position, transform.rotation) as GameObject;
 		
 						Destroy(goreMesh, 10);
 						
-						GameObject ragDollBase = Instantiate(ragDollPreFab, closeColliders[i].transform.position, closeColliders[i].transform.rotation) as GameObject;
+						GameObject ragDollBase = Instantiate(ragDollPreFab, colliders[i].transform.position, colliders[i].transform.rotation) as GameObject;
 						
 						// The ragdoll is launched upward by the barrel's up vector from the enemy
 						// position.
-						ragDollBase.transform.Find("MainMesh").Find("python").Find("hips").rigidbody.AddForceAtPosition(transform.up*4600.0f,closeColliders[i].transform.position);
+						ragDollBase.transform.Find("MainMesh").Find("python").Find("hips").rigidbody.AddForceAtPosition(transform.up*4600.0f,colliders[i].transform.position);
 						Destroy(ragDollBase,15);
 							
 						// The live enemy is replaced by gore and ragdoll, both destroyed after 10
 						// and 15 seconds.
-						Destroy(closeColliders[i].gameObject);
+						Destroy(colliders[i].gameObject);
 
 					}
 					
@@ -177,19 +177,19 @@ public class explosion : MonoBehaviour {
 				
 				
 				
-				if(closeColliders[i].gameObject.tag ==  "Alien")
+				if(colliders[i].gameObject.tag ==  "Alien")
 				{
-					closeColliders[i].gameObject.GetComponent<autoAlienWalk>().health -= (int)damage;
+					colliders[i].gameObject.GetComponent<autoAlienWalk>().health -= (int)damage;
 					
 				}
 				
 				
 				
 				
-				if(closeColliders[i].gameObject.tag ==  "Barrel")
+				if(colliders[i].gameObject.tag ==  "Barrel")
 				{
 					
-					closeColliders[i].gameObject.GetComponent<explosion>().health -= (int)damage;
+					colliders[i].gameObject.GetComponent<explosion>().health -= (int)damage;
 					
 				}
 
