@@ -204,8 +204,8 @@ public class SneakPlayerScript : MonoBehaviour {
 		Vector3[] directions = new Vector3[numDirections];
 		
 		// Golden angle, spreading the directions evenly around a sphere.
-		float gr = Mathf.PI * (3f - Mathf.Sqrt(5f));
-		float increment = 2f/numDirections;
+		float goldenAngle = Mathf.PI * (3f - Mathf.Sqrt(5f));
+		float step = 2f/numDirections;
 			while(attempts < 30) 
 		{
 				attempts++;
@@ -213,12 +213,12 @@ public class SneakPlayerScript : MonoBehaviour {
 				// never used.
 				int irand = Random.Range(1,numDirections);
 				// Spreads heights evenly from -1 to 1; with 10 directions, index 3 gives -0.3.
-				float j  = irand * increment - 1f + increment/2f;
-				float z = Mathf.Sqrt(1f - j*j);
-				float ipg = irand * gr;
-			float phiCos = Mathf.Cos(ipg) * z;
-				float phiSin = Mathf.Sin(ipg) * z;
-			directions[irand] = new Vector3(phiCos, j, phiSin);
+				float y  = irand * step - 1f + step/2f;
+				float radius = Mathf.Sqrt(1f - y*y);
+				float azimuth = irand * goldenAngle;
+			float x = Mathf.Cos(azimuth) * radius;
+				float z = Mathf.Sin(azimuth) * radius;
+			directions[irand] = new Vector3(x, y, z);
 				
 			RaycastHit hitinfo;
 			// Layer mask 256 is layer 8, so only surfaces on that layer get blood, within
