@@ -16,7 +16,7 @@ public class ZombieDogScript : MonoBehaviour {
 	public float turnDegrees = 0.5f;
    
 	// To avoid having the character stepping from one direction to the other instantly, we make him turn initially in a random direction.
-	//A value of 1 causes the zobie to turn left, a value of -1 makes him turn right.
+	//A value of 1 causes the zobie to turn right, a value of -1 makes him turn left.
 	private int turnDirection = 1;
    
 	// This variable helps us prevent the character from bashing into walls and spinning out of control.

@@ -138,7 +138,7 @@ using UnityEngine;
  
 					// Perpendicular to aheadXZ in the ground plane, used as the turn target so the
 					// monster circles.
-					Vector3 leftXZ = new Vector3(aheadXZ.z,0f,-1.0f*aheadXZ.x);
+					Vector3 rightXZ = new Vector3(aheadXZ.z,0f,-1.0f*aheadXZ.x);
 					if(chaser)
 					{
 						lookAt();
@@ -147,7 +147,7 @@ using UnityEngine;
 					}
 					else
 					{					
-						transform.rotation = Quaternion.LookRotation(Vector3.RotateTowards(aheadXZ,leftXZ*turnDirection,(turnDegrees)*Mathf.Deg2Rad*Time.deltaTime,1000f));
+						transform.rotation = Quaternion.LookRotation(Vector3.RotateTowards(aheadXZ,rightXZ*turnDirection,(turnDegrees)*Mathf.Deg2Rad*Time.deltaTime,1000f));
 					}
 
 

@@ -206,7 +206,7 @@ using System;
 	
 	
  
-					Vector3 leftXZ = new Vector3(aheadXZ.z,0f,-1.0f*aheadXZ.x);
+					Vector3 rightXZ = new Vector3(aheadXZ.z,0f,-1.0f*aheadXZ.x);
 					if(chaser)
 					{
 						lookAt();
@@ -216,7 +216,7 @@ using System;
 					else
 					{					
 						turnAngle();
-						transform.rotation = Quaternion.LookRotation(Vector3.RotateTowards(aheadXZ,leftXZ*turnDirection,(turnDegrees)*Mathf.Deg2Rad*Time.deltaTime,1000f));
+						transform.rotation = Quaternion.LookRotation(Vector3.RotateTowards(aheadXZ,rightXZ*turnDirection,(turnDegrees)*Mathf.Deg2Rad*Time.deltaTime,1000f));
 					}
 
 
@@ -337,10 +337,10 @@ using System;
 		turnDegrees = 12.0f;
 		
 		
-		Ray leftRay = new Ray(transform.position, transform.forward);
+		Ray aheadRay = new Ray(transform.position, transform.forward);
 
-			RaycastHit leftHit;
-			if (Physics.Raycast(leftRay, out leftHit, 1.0f,256))
+			RaycastHit aheadHit;
+			if (Physics.Raycast(aheadRay, out aheadHit, 1.0f,256))
 			{
 				turnDegrees = 90.0f;
 			}
