@@ -147,8 +147,7 @@ public class SmashTVGameController : MonoBehaviour {
 		
 		// light up scenary for first person shooter
 		if (!isVR) {
-			Color tempColor = new Color(0.20f, 0.20f, 0.20f,1.0f);
-			RenderSettings.ambientLight = tempColor;
+			RenderSettings.ambientLight = new Color(0.20f, 0.20f, 0.20f,1.0f);
 		}
 		
 		// gun
@@ -169,9 +168,7 @@ public class SmashTVGameController : MonoBehaviour {
 		// missing one makes Find return null.
 		for (int i=1;i<=ZombieNumber;i++) {
 			zombieSpawnPoint = GameObject.Find("ZombieSpawn"+i);
-			GameObject clone;
-		 
-		 	clone = Instantiate(femaleAlienPreFab, zombieSpawnPoint.transform.position, Quaternion.identity) as GameObject;
+			Instantiate(femaleAlienPreFab, zombieSpawnPoint.transform.position, Quaternion.identity);
 		
 		}
 		
@@ -248,9 +245,7 @@ public class SmashTVGameController : MonoBehaviour {
 				// Picks UFOSpawnPoint1 to UFOSpawnPoint10, because the upper bound 11 is
 				// exclusive.
 				UFOposition = GameObject.Find("UFOSpawnPoint" + Random.Range(1,11));
-				GameObject clone;
-				Quaternion aux = Quaternion.Euler(270f,0f,0f);
-				clone = Instantiate(UFOPreFab, UFOposition.transform.position, aux) as GameObject;
+				Instantiate(UFOPreFab, UFOposition.transform.position, Quaternion.Euler(270f,0f,0f));
 				// UFOMove decrements this when its UFO reaches the end point.
 				ufoCount++;
 				setUFO = Random.Range(1,ufoTimer+2);

@@ -87,7 +87,6 @@ public class SneakPlayerScript : MonoBehaviour {
 	}
 	IEnumerator FireLaser () {
 		line.enabled = true;
-		 float lifetime = 0.001f;
 		// Aim comes from the camera, while the drawn line starts at the gun, so the line can end
 		// away from its own direction.
 		Ray laserVRRay = new Ray(inputCamera.transform.position, inputCamera.transform.forward);
@@ -99,9 +98,6 @@ public class SneakPlayerScript : MonoBehaviour {
 		// gun direction.
 		if (Physics.Raycast(laserVRRay, out hit, size)) {
 			line.SetPosition(1,hit.point);
-
-			var hitT = hit.point;
-			hitT.y = hit.transform.position.y - 1.0f;
 
 			if( hit.rigidbody && hit.rigidbody.tag == "Valuable"){
 				TheSneakGameController sneakGC = gameController.GetComponent<TheSneakGameController>();
@@ -130,7 +126,7 @@ public class SneakPlayerScript : MonoBehaviour {
 			
 			if( hit.rigidbody && hit.rigidbody.tag == "Barrel"){
 				
-				GameObject barrelExplosion = Instantiate(explosion2PreFab, hit.point, spawnPoint.transform.rotation) as GameObject;;
+				GameObject barrelExplosion = Instantiate(explosion2PreFab, hit.point, spawnPoint.transform.rotation) as GameObject;
 				
 				Destroy(barrelExplosion,0.5f);
 				hit.rigidbody.AddForceAtPosition(spawnPoint.transform.forward * size,hit.point );	// add force onto target object
@@ -149,19 +145,17 @@ public class SneakPlayerScript : MonoBehaviour {
 				mob.health = mob.health - gameController.GetComponent<TheSneakGameController>().bulletStrength;	
 			GameObject exploMob = Instantiate(explosionPreFab, hit.point, spawnPoint.transform.rotation) as GameObject;
 			Destroy(exploMob,0.5f);
-			var hitvec = new Vector3(hit.point.x,hit.point.y + 0.5f,hit.point.z);
 				SplatterBlood(hit.transform.Find("MainMesh").Find("python").Find("hips").position);
 				if(hit.transform.gameObject.GetComponent<autoWalk>().health <= 0){
 					hit.rigidbody.AddForceAtPosition(spawnPoint.transform.forward * size,hit.point );
 				// Killing blow splatters blood again, spawns gore and a ragdoll, and updates the
 				// kill and zombie counts.
 				SplatterBlood(hit.transform.Find("MainMesh").Find("python").Find("hips").position);
-				GameObject bexplo = Instantiate(gorePreFab, hit.point, spawnPoint.transform.rotation) as GameObject;;
+				GameObject bexplo = Instantiate(gorePreFab, hit.point, spawnPoint.transform.rotation) as GameObject;
 				Destroy(bexplo,10f);
 				TheSneakGameController gc = gameController.GetComponent<TheSneakGameController>();
 				gc.kills = gc.kills + 1;
-				TheSneakGameController gc2 = gameController.GetComponent<TheSneakGameController>();
-				gc2.zombieCount -= 1;
+				gc.zombieCount -= 1;
 				GameObject mob1 = Instantiate(ragDollPreFab, hit.transform.position , hit.transform.rotation) as GameObject;
 				
 				// Kicks the ragdoll's hips along this object's forward direction so the body falls

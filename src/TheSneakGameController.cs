@@ -108,8 +108,7 @@ public class TheSneakGameController : MonoBehaviour {
 	/// </summary>
 	public void StartGame() {
 		if(isVR == false){
-			Color dimster= new Color(0.2f,0.2f,0.2f,1f);
-			RenderSettings.ambientLight = dimster;
+			RenderSettings.ambientLight = new Color(0.2f,0.2f,0.2f,1f);
 		}
 		this.started = true;
 		}

@@ -41,17 +41,14 @@ public class UFOMove : MonoBehaviour {
 		
 		
 		if (target.transform.position != transform.position && !beam && aliencounter==0) {
-			Vector3 direction = this.Distance();
-			Quaternion lookRotation = Quaternion.Euler (90,0,0);
 	 		transform.Rotate(0, 0, 2);
 			transform.position = Vector3.MoveTowards (transform.position, target.transform.position, rocketSpeed*Time.deltaTime);
 			
 		}
 		else if (!beam && aliencounter==0) {
 			Vector3 cloneposition = new Vector3 (transform.position.x, -4f, transform.position.z);
-			Quaternion aux = Quaternion.Euler(270f,0f,0f);
 		 
-		 	clonebeam = Instantiate(beamPreFab, cloneposition, aux) as GameObject;
+		 	clonebeam = Instantiate(beamPreFab, cloneposition, Quaternion.Euler(270f,0f,0f)) as GameObject;
 			beam=true;
 			beamcount=0;
 		}
@@ -66,9 +63,8 @@ public class UFOMove : MonoBehaviour {
 				transform.Rotate(0, 0, 2);
 				// The alien lands at height 0 directly under the UFO.
 				Vector3 position = new Vector3 (transform.position.x, 0f, transform.position.z);
-		   		GameObject clone;
 		 
-		 		clone = Instantiate(alienPreFab, position, Quaternion.identity) as GameObject;
+		 		Instantiate(alienPreFab, position, Quaternion.identity);
 				gameController.GetComponent<SmashTVGameController>().alienCount++;
 				gameController.GetComponent<SmashTVGameController>().totalalienCount++;
 			}

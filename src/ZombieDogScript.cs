@@ -83,9 +83,7 @@ public class ZombieDogScript : MonoBehaviour {
 			// fires each time shootTimer runs out.
 			if (Distance < lookAtDistance) {
 				lookAt();
-				GameObject zombie = transform.Find ("MainMesh").gameObject;
-				
-				zombie.animation.Play("bark");
+				newMesh.animation.Play("bark");
 				chaser = true;
 				shootTimer-=Time.deltaTime;
 	        	//On this next line, we're checking to see to see if the shootTimer has gone below zero.
@@ -110,14 +108,10 @@ public class ZombieDogScript : MonoBehaviour {
 			
 			// A speed of 0 gives a stationary dog playing the eat animation instead of walking.
 			if (speed != 0) {
-				GameObject zombie = transform.Find ("MainMesh").gameObject;
-				
-				zombie.animation.Play("walk_injured");
+				newMesh.animation.Play("walk_injured");
 			}
 			else {
-				GameObject zombie = transform.Find ("MainMesh").gameObject;
-				
-				zombie.animation.Play("eat");
+				newMesh.animation.Play("eat");
 			}
 		
 			//We'll begin by storing our current forwards vector.  We'll also zero out the y-coordinate to keep the zombie level.

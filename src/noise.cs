@@ -43,7 +43,6 @@ public class noise : MonoBehaviour {
     void MakeNoise()
     {
         
-        var scale = 1.0f / resolution;
         for (var y = 0; y < resolution; y++)
         {
             for (var x = 0; x < resolution; x++)
