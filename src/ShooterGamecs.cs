@@ -26,10 +26,10 @@ public class ShooterGamecs : MonoBehaviour {
 	void OnGUI() {
 			
 		// left screen
-		GUI.Box(new Rect((float) (Screen.width/4  + 10),(float)(Screen.height/2),10,10),string.Empty);
+		GUI.Box(new Rect(Screen.width/4  + 10,Screen.height/2,10,10),string.Empty);
 			
 		//right screen
-		GUI.Box(new Rect((float) (3 * Screen.width/4  +10),(float)(Screen.height/2),10,10),string.Empty);
+		GUI.Box(new Rect(3 * Screen.width/4  +10,Screen.height/2,10,10),string.Empty);
 		
 	}
 }

@@ -272,29 +272,29 @@ public class SmashTVGameController : MonoBehaviour {
 	// apart.
 	if (isVR) {	
 		if (kills >= levelKills || numberOfBullets>=1000){
-			GUI.TextArea(new Rect( (float) (Screen.width/4  + 10),(float)(Screen.height/2), 140,60),"  Level Complete\n\nLoading Next Level...");
-			GUI.TextArea(new Rect( (float) (3 * Screen.width/4 + 10),(float)(Screen.height/2), 140, 60),"  Level Complete\n\nLoading Next Level...");
+			GUI.TextArea(new Rect( Screen.width/4  + 10,Screen.height/2, 140,60),"  Level Complete\n\nLoading Next Level...");
+			GUI.TextArea(new Rect( 3 * Screen.width/4 + 10,Screen.height/2, 140, 60),"  Level Complete\n\nLoading Next Level...");
 		}
 		else {
 			GUI.TextField(new Rect(20, 100, 100, 20),"hp:" + playerHealth);
 			
-			GUI.TextField(new Rect((float) (Screen.width/2 +10), 100, 100, 20),"hp:" + playerHealth);
+			GUI.TextField(new Rect(Screen.width/2 +10, 100, 100, 20),"hp:" + playerHealth);
 		
 			// left screen
-			GUI.Box(new Rect((float) (Screen.width/4  + 5),(float)(Screen.height/2),10,10),string.Empty);
+			GUI.Box(new Rect(Screen.width/4  + 5,Screen.height/2,10,10),string.Empty);
 												
 			
 			
 		
 			//right screen
 		
-			GUI.Box(new Rect((float) (3 * Screen.width/4  +5),(float)(Screen.height/2),10,10),string.Empty);
+			GUI.Box(new Rect(3 * Screen.width/4  +5,Screen.height/2,10,10),string.Empty);
 		}
 			
 	}
 		else {
 		// Crosshair gui element
-			GUI.Box(new Rect((float) (Screen.width/2  +5),(float)(Screen.height/2),10,10),string.Empty);
+			GUI.Box(new Rect(Screen.width/2  +5,Screen.height/2,10,10),string.Empty);
 			
 			
 			GUI.TextField(new Rect(20, 20, 100, 20),"hp:" + playerHealth);

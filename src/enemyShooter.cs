@@ -129,7 +129,7 @@ public class enemyShooter : MonoBehaviour {
 
 		// Aim is jittered by up to errorMargin units around the player; speed is random within its
 		// range.
-		bulletMesh.rigidbody.velocity = (player.transform.position + UnityEngine.Random.insideUnitSphere * errorMargin  - bulletSpawn).normalized * Random.Range(minBulletSpeed,maxBulletSpeed);
+		bulletMesh.rigidbody.velocity = (player.transform.position + Random.insideUnitSphere * errorMargin  - bulletSpawn).normalized * Random.Range(minBulletSpeed,maxBulletSpeed);
 		
 		Destroy(bulletMesh, 5);
 
@@ -142,7 +142,7 @@ public class enemyShooter : MonoBehaviour {
 		Vector3 bulletSpawn = new Vector3(transform.position.x,transform.position.y+1.0f,transform.position.z);
 
 		// Flight time comes from minlobTime..maxlobTime; longer times give higher arcs.
-		Vector3 velocity=calculateBestThrowSpeed(bulletSpawn,player.transform.position+ UnityEngine.Random.insideUnitSphere * errorMargin, Random.Range(minlobTime,maxlobTime));
+		Vector3 velocity=calculateBestThrowSpeed(bulletSpawn,player.transform.position+ Random.insideUnitSphere * errorMargin, Random.Range(minlobTime,maxlobTime));
 		
 		
 		GameObject bulletMesh = Instantiate(ballPrefab, bulletSpawn, transform.rotation) as GameObject;

@@ -47,7 +47,7 @@ public class noise : MonoBehaviour {
         {
             for (var x = 0; x < resolution; x++)
             {
-                texture.SetPixel(x, y, Color.white * UnityEngine.Random.value);
+                texture.SetPixel(x, y, Color.white * Random.value);
             }
         }
         // SetPixel only changes the CPU copy; without Apply the static never shows on screen.
