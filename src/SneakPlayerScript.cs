@@ -187,10 +187,10 @@ public class SneakPlayerScript : MonoBehaviour {
 	/// <summary>
 	/// Casts rays from the given point to put one blood decal on nearby surfaces.
 	/// </summary>
-	public void  SplatterBlood(Vector3 hitT){
-		GetSphereDirections(hitT, DIRECTIONS_COUNT);
+	public void  SplatterBlood(Vector3 origin){
+		GetSphereDirections(origin, DIRECTIONS_COUNT);
 	}
-		private void GetSphereDirections(Vector3 hitT, int numDirections) 
+		private void GetSphereDirections(Vector3 origin, int numDirections) 
 	{
 		int attempts = 0;
 			// The count passed in is always replaced by a random 5 to 29.
@@ -217,7 +217,7 @@ public class SneakPlayerScript : MonoBehaviour {
 			RaycastHit hitinfo;
 			// Layer mask 256 is layer 8, so only surfaces on that layer get blood, within
 			// MAX_DISTANCE.
-			if(Physics.Raycast(hitT, directions[irand], out hitinfo , MAX_DISTANCE, 256)){
+			if(Physics.Raycast(origin, directions[irand], out hitinfo , MAX_DISTANCE, 256)){
 			
 				// Lifting the decal off the surface a little keeps it from flickering into it.
 				float bloodOffset = 0.01f;

@@ -199,14 +199,14 @@ public class explosion : MonoBehaviour {
 		
 	}
 
-public void SplatterBlood(Vector3 hitT)
+public void SplatterBlood(Vector3 origin)
         {
 
-            GetSphereDirections(hitT, DIRECTIONS_COUNT);
+            GetSphereDirections(origin, DIRECTIONS_COUNT);
 
         }
 
-        private void GetSphereDirections(Vector3 hitT, int numDirections)
+        private void GetSphereDirections(Vector3 origin, int numDirections)
         {
 					// The directions count passed in is overwritten with a random 5 to 29.
 					numDirections = Random.Range(5,30);
@@ -232,7 +232,7 @@ public void SplatterBlood(Vector3 hitT)
 
                         RaycastHit hit;
 
-                        if (Physics.Raycast(hitT, directions[i], out hit,MAX_DISTANCE,256))
+                        if (Physics.Raycast(origin, directions[i], out hit,MAX_DISTANCE,256))
                         {
                             // Decals are nudged off the surface by 0.01 to avoid z-fighting.
                             float offset = 0.01f;
