@@ -151,17 +151,17 @@ public class SneakPlayerScript : MonoBehaviour {
 				// Killing blow splatters blood again, spawns gore and a ragdoll, and updates the
 				// kill and zombie counts.
 				SplatterBlood(hit.transform.Find("MainMesh").Find("python").Find("hips").position);
-				GameObject bexplo = Instantiate(gorePreFab, hit.point, spawnPoint.transform.rotation) as GameObject;
-				Destroy(bexplo,10f);
+				GameObject goreMesh = Instantiate(gorePreFab, hit.point, spawnPoint.transform.rotation) as GameObject;
+				Destroy(goreMesh,10f);
 				TheSneakGameController gc = gameController.GetComponent<TheSneakGameController>();
 				gc.kills = gc.kills + 1;
 				gc.zombieCount -= 1;
-				GameObject mob1 = Instantiate(ragDollPreFab, hit.transform.position , hit.transform.rotation) as GameObject;
+				GameObject ragDollBase = Instantiate(ragDollPreFab, hit.transform.position , hit.transform.rotation) as GameObject;
 				
 				// Kicks the ragdoll's hips along this object's forward direction so the body falls
 				// away from the player.
-				mob1.transform.Find("MainMesh").Find("python").Find("hips").rigidbody.AddForceAtPosition(transform.forward * 2500,hit.transform.position);	
-				Destroy(mob1, 15.0f);
+				ragDollBase.transform.Find("MainMesh").Find("python").Find("hips").rigidbody.AddForceAtPosition(transform.forward * 2500,hit.transform.position);	
+				Destroy(ragDollBase, 15.0f);
 				
 				Destroy (hit.transform.gameObject);
 			}

@@ -56,16 +56,16 @@ public class ZombieDogScript : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// Requires a child named MainMesh carrying a legacy Animation component.
-		GameObject newMesh = transform.Find("MainMesh").gameObject;
+		GameObject mainMesh = transform.Find("MainMesh").gameObject;
 		// enable or disable zombie mesh if player within a certain distance
 		if (Vector3.Distance(Target.transform.position, transform.position) > 40) {
-			newMesh.SetActive(false);
+			mainMesh.SetActive(false);
 		}
 		else {
 			// Beyond 40 units the mesh is hidden. Closer in, it shows only with line of sight, set
 			// just below.
 			if (!LineOfSight(Target.transform)) {
-				newMesh.SetActive(false);
+				mainMesh.SetActive(false);
 			}
 		}
 		
@@ -76,14 +76,14 @@ public class ZombieDogScript : MonoBehaviour {
 		// set flag to true
 		chaser = false;
 		if (LineOfSight(Target.transform)) {
-			newMesh.SetActive(Vector3.Distance(Target.transform.position, transform.position) <= 40);
+			mainMesh.SetActive(Vector3.Distance(Target.transform.position, transform.position) <= 40);
 			Distance = Vector3.Distance(Target.transform.position,transform.position);
 			
 			// Within lookAtDistance the dog stops roaming. It turns to the player, barks, and
 			// fires each time shootTimer runs out.
 			if (Distance < lookAtDistance) {
 				lookAt();
-				newMesh.animation.Play("bark");
+				mainMesh.animation.Play("bark");
 				chaser = true;
 				shootTimer-=Time.deltaTime;
 	        	//On this next line, we're checking to see to see if the shootTimer has gone below zero.
@@ -108,10 +108,10 @@ public class ZombieDogScript : MonoBehaviour {
 			
 			// A speed of 0 gives a stationary dog playing the eat animation instead of walking.
 			if (speed != 0) {
-				newMesh.animation.Play("walk_injured");
+				mainMesh.animation.Play("walk_injured");
 			}
 			else {
-				newMesh.animation.Play("eat");
+				mainMesh.animation.Play("eat");
 			}
 		
 			//We'll begin by storing our current forwards vector.  We'll also zero out the y-coordinate to keep the zombie level.
