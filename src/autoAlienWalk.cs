@@ -5,7 +5,7 @@ using UnityEngine;
 
 	/// <summary>
 	/// Wanders by turning slowly, wakes with a rage pose once the player is close and in sight,
-	/// then chases and bites every frame while within attackDistance.
+	/// then chases and bites at most once every biteTime seconds while within attackDistance.
 	/// </summary>
 	public class autoAlienWalk: MonoBehaviour  {
 	
