@@ -1,5 +1,4 @@
 using UnityEngine;
-using System;
 
 	/// <summary>
 	/// Zombie that stays hidden until seen, then wanders, wakes when facing the player with clear
@@ -61,7 +60,7 @@ using System;
 		
 		// Int Random.Range excludes the maximum, so health is minHealth to maxHealth-1, 5 to 9 by
 		// default.
-		health =UnityEngine.Random.Range(minHealth,maxHealth);
+		health =Random.Range(minHealth,maxHealth);
 		
 		
 		sounds = GetComponents<AudioSource>();
