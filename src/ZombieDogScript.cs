@@ -76,8 +76,8 @@ public class ZombieDogScript : MonoBehaviour {
 		// set flag to true
 		chaser = false;
 		if (LineOfSight(Target.transform)) {
-			mainMesh.SetActive(Vector3.Distance(Target.transform.position, transform.position) <= 40);
 			Distance = Vector3.Distance(Target.transform.position,transform.position);
+			mainMesh.SetActive(Distance <= 40);
 			
 			// Within lookAtDistance the dog stops roaming. It turns to the player, barks, and
 			// fires each time shootTimer runs out.
